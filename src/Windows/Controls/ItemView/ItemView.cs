@@ -50,6 +50,10 @@ namespace Solvelio.Windows.Controls.ItemView
         /// 项目位置
         /// </summary>
         public int Position { get; set; }
+        /// <summary>
+        /// 项目类型标识
+        /// </summary>
+        public string TypeId { get; set; }
 
         #endregion
     }
