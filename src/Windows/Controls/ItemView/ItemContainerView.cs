@@ -627,8 +627,9 @@ namespace Solvelio.Windows.Controls.ItemView
             }
 
             ItemLoading = true;
-            // SpaceAvailable is only recomputed from the grid size on page 1. Later pages reuse
-            // the value left by the previous load, so page 1 must be loaded before any other page.
+            // SpaceAvailable is the current page's size, set before its range. Page 1 gives up
+            // the PREV cell and the virtual placeholders, and Next below when a next page follows.
+            // Later pages always show Next, and Prior when it is asked for.
             bool flag1 = this.PageIndex == 1;
             //src初始化前下表都从1开始
             if (flag1)
@@ -637,6 +638,16 @@ namespace Solvelio.Windows.Controls.ItemView
                     SpaceAvailable = RowCount * ColumnCount - 1;
                 else
                     SpaceAvailable = RowCount * ColumnCount;
+                if (this.Isvirtual)
+                    SpaceAvailable -= 3;
+            }
+            else
+            {
+                SpaceAvailable = RowCount * ColumnCount - (this.Isvirtual ? 4 : 1);
+                if (!string.IsNullOrEmpty(ParentItemCode))
+                    SpaceAvailable--;
+                if (isNeedShowPrior)
+                    SpaceAvailable--;
             }
 
             // Positions are 1-based and each page holds SpaceAvailable cells. For example, with S
@@ -644,6 +655,12 @@ namespace Solvelio.Windows.Controls.ItemView
             // next page.
             var startIndex = (this.PageIndex - 1) * SpaceAvailable + 1;
             var endIndex = this.PageIndex * SpaceAvailable;
+            // With Prior shown, page 1 holds one item more than the later pages.
+            if (isNeedShowPrior && !flag1)
+            {
+                startIndex++;
+                endIndex++;
+            }
             DataRow[] drows = null;
             if (GetItemDataHandler != null)
             {
@@ -712,15 +729,6 @@ namespace Solvelio.Windows.Controls.ItemView
                     if (flag1)
                     {
                         flag1 = false;
-                        //父按钮不为空
-                        if (!string.IsNullOrEmpty(ParentItemCode))
-                        {
-                            SpaceAvailable = RowCount * ColumnCount - 1;
-                        }
-                        else
-                        {
-                            SpaceAvailable = RowCount * ColumnCount;
-                        }
                         startIndex = 1;
                         endIndex = SpaceAvailable;
                     }
@@ -732,7 +740,7 @@ namespace Solvelio.Windows.Controls.ItemView
             #region  设置上翻页下翻页按钮文字
             // The Next button takes the last grid cell. In virtual mode it moves up three cells,
             // and the last three become disabled "No" placeholders. Prior sits just before Next,
-            // and PREV sits at index R*C-3.
+            // and PREV sits right after the data cells.
             int prevIndex = RowCount * ColumnCount - 1;
             if (this.Isvirtual)
             {
@@ -742,7 +750,7 @@ namespace Solvelio.Windows.Controls.ItemView
             {
                 if (!string.IsNullOrEmpty(ParentItemCode))
                 {
-                    ItemView prevView = (ItemView)this.Controls[RowCount * ColumnCount - 3];
+                    ItemView prevView = (ItemView)this.Controls[this.SpaceAvailable];
                     prevView.Code = "PREV";
                     prevView.Description = this.TranslateServie.GetTranslation("PREV");
                     prevView.ItemHasDataBackColor = this.PriorLevelBackColor;
