@@ -39,8 +39,10 @@ namespace Solvelio.Windows.Controls.Tests
 
             host.Drag(1, 1);
             host.Drag(9, 0);
-            host.Drag(0, 8);
             host.Drag(8, 0);
+            host.Drag(0, 8);
+            // A refused drop ends the drag: a later press on an empty cell moves nothing.
+            host.Drag(12, 13);
             Assert.Equal(page, host.Page());
             Assert.Equal(0, moves);
         }

@@ -1085,6 +1085,9 @@ namespace Solvelio.Windows.Controls.ItemView
             string code = this.targetItem.Code;
             if (code == "PREV" || code == "Prior" || code == "Next" || code == "No" || this.targetItem.EnableDragEnter == false)
             {
+                this.targetItem = null;
+                this.draggedItem = null;
+                this.dragged = false;
                 return;
             }
 
