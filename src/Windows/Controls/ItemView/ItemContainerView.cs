@@ -720,18 +720,6 @@ namespace Solvelio.Windows.Controls.ItemView
                 {
                     //没有下一页
                     HasNextPage = false;
-                    if (isNeedShowPrior && PageIndex > 1)
-                    {
-                        startIndex = SpaceAvailable + 1 + (PageIndex - 1 - 1) * SpaceAvailable + 1;
-                        endIndex = SpaceAvailable + 1 + (pageIndex - 1) * SpaceAvailable;
-                        drows = GetItemDataHandler(startIndex, endIndex);
-                    }
-                    if (flag1)
-                    {
-                        flag1 = false;
-                        startIndex = 1;
-                        endIndex = SpaceAvailable;
-                    }
                 }
             }
 
