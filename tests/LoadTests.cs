@@ -19,6 +19,8 @@ namespace Solvelio.Windows.Controls.Tests
             Assert.Equal("C1,C2,C3,C4,C5,_,_,_,_,_,_,_", host.Page());
             Assert.Equal("D1", first.Description);
             Assert.Equal(Color.Yellow.ToArgb(), first.BackColor.ToArgb());
+            Assert.Equal(Color.Yellow.ToArgb(), first.ItemHasDataBackColor.ToArgb());
+            Assert.Equal(host.View.ItemEmptyBackColor, first.ItemEmptyBackColor);
             Assert.Equal(Color.Blue.ToArgb(), first.ForeColor.ToArgb());
             Assert.Equal(mono, first.Font.Name);
             Assert.Equal(14f, first.Font.Size);

@@ -13,7 +13,8 @@ namespace Solvelio.Windows.Controls.ItemView
     {
         /// <summary>
         /// Code, Description and EnableDragEnter read and write Name, Text and Enabled directly, so
-        /// setting either one changes the other. Position is only stored here.
+        /// setting either one changes the other. Position is only stored here. The has-data and
+        /// empty back colours are kept apart; setting either one also paints the cell with it.
         /// </summary>
         public ItemView()
         {
@@ -30,11 +31,13 @@ namespace Solvelio.Windows.Controls.ItemView
         /// <summary>
         /// 项目处于有数据状态时的背景色
         /// </summary>
-        public Color ItemHasDataBackColor { get => BackColor; set { BackColor = value; } }
+        public Color ItemHasDataBackColor { get => itemHasDataBackColor; set { itemHasDataBackColor = value; BackColor = value; } }
+        private Color itemHasDataBackColor;
         /// <summary>
         /// 项目处于无数据状态时的背景色
         /// </summary>
-        public Color ItemEmptyBackColor { get => BackColor; set { BackColor = value; } }
+        public Color ItemEmptyBackColor { get => itemEmptyBackColor; set { itemEmptyBackColor = value; BackColor = value; } }
+        private Color itemEmptyBackColor;
         #endregion
 
         #region IItem
