@@ -107,8 +107,8 @@ namespace Solvelio.Windows.Controls.ItemView
                     // The x position of the line between the grid and the staging column. For
                     // example, with border 2, margin 1, item width 90 and 4 columns, it is 4 +
                     // 92*4 + 1 = 373.
-                    int hopeXLocation = headerLength + (ItemSize.Width + ItemMargin * 2) * ColumnCount + BorderWidth / 2;
-                    e.Graphics.DrawLine(pen, hopeXLocation, offset, hopeXLocation, this.Height - BorderWidth + 1);
+                    int lineXLocation = headerLength + (ItemSize.Width + ItemMargin * 2) * ColumnCount + BorderWidth / 2;
+                    e.Graphics.DrawLine(pen, lineXLocation, offset, lineXLocation, this.Height - BorderWidth + 1);
                 }
             }
             finally
@@ -140,20 +140,20 @@ namespace Solvelio.Windows.Controls.ItemView
         /// </summary>
         public ITranslate TranslateServie
         {
-            get { return translateServie; }
-            set { translateServie = value; }
+            get { return translateService; }
+            set { translateService = value; }
         }
-        private ITranslate translateServie;
+        private ITranslate translateService;
 
         /// <summary>
         /// 提示框服务
         /// </summary>
         public IMessageBox MessageBoxService
         {
-            get { return messageBoxServie; }
-            set { messageBoxServie = value; }
+            get { return messageBoxService; }
+            set { messageBoxService = value; }
         }
-        private IMessageBox messageBoxServie;
+        private IMessageBox messageBoxService;
 
         /// <summary>
         /// 计算正常控件大小
@@ -165,11 +165,11 @@ namespace Solvelio.Windows.Controls.ItemView
             // Works out the panel size for a given item size, including the staging column. For
             // example, with BorderWidth 2, margin 1, item 90x55, 4 columns and 3 rows, the size is
             // 470 x 177.
-            int itemRhythm = ItemMargin * 2;
-            int width = BorderWidth + itemRhythm + itemSize.Width * ColumnCount + ItemMargin * 2 * (ColumnCount - 1)
-                + ItemMargin * 2 + BorderWidth + ItemMargin * 2 + itemSize.Width + itemRhythm + BorderWidth;
+            int marginPair = ItemMargin * 2;
+            int width = BorderWidth + marginPair + itemSize.Width * ColumnCount + marginPair * (ColumnCount - 1)
+                + marginPair + BorderWidth + marginPair + itemSize.Width + marginPair + BorderWidth;
 
-            int height = BorderWidth + itemRhythm + itemSize.Height * RowCount + ItemMargin * 2 * (RowCount - 1) + itemRhythm + BorderWidth;
+            int height = BorderWidth + marginPair + itemSize.Height * RowCount + marginPair * (RowCount - 1) + marginPair + BorderWidth;
 
             return new Size(width, height);
         }
@@ -630,9 +630,9 @@ namespace Solvelio.Windows.Controls.ItemView
             // SpaceAvailable is the current page's size, set before its range. Page 1 gives up
             // the PREV cell and the virtual placeholders, and Next below when a next page follows.
             // Later pages always show Next, and Prior when it is asked for.
-            bool flag1 = this.PageIndex == 1;
+            bool isFirstPage = this.PageIndex == 1;
             //src初始化前下表都从1开始
-            if (flag1)
+            if (isFirstPage)
             {
                 if (!string.IsNullOrEmpty(ParentItemCode))
                     SpaceAvailable = RowCount * ColumnCount - 1;
@@ -656,7 +656,7 @@ namespace Solvelio.Windows.Controls.ItemView
             var startIndex = (this.PageIndex - 1) * SpaceAvailable + 1;
             var endIndex = this.PageIndex * SpaceAvailable;
             // With Prior shown, page 1 holds one item more than the later pages.
-            if (isNeedShowPrior && !flag1)
+            if (isNeedShowPrior && !isFirstPage)
             {
                 startIndex++;
                 endIndex++;
@@ -684,9 +684,9 @@ namespace Solvelio.Windows.Controls.ItemView
                     //有下一页
                     HasNextPage = true;
                     //第一页
-                    if (flag1)
+                    if (isFirstPage)
                     {
-                        flag1 = false;
+                        isFirstPage = false;
                     }
                     SpaceAvailable = RowCount * ColumnCount - 1;
                     if (this.Isvirtual)
@@ -729,10 +729,10 @@ namespace Solvelio.Windows.Controls.ItemView
             // The Next button takes the last grid cell. In virtual mode it moves up three cells,
             // and the last three become disabled "No" placeholders. Prior sits just before Next,
             // and PREV sits right after the data cells.
-            int prevIndex = RowCount * ColumnCount - 1;
+            int nextIndex = RowCount * ColumnCount - 1;
             if (this.Isvirtual)
             {
-                prevIndex = RowCount * ColumnCount - 4;
+                nextIndex = RowCount * ColumnCount - 4;
             }
             if ((HasNextPage || PageIndex > 1))
             {
@@ -749,7 +749,7 @@ namespace Solvelio.Windows.Controls.ItemView
                 //是否添加Prior按钮
                 if (isNeedShowPrior && PageIndex > 1)
                 {
-                    ItemView priorView = (ItemView)this.Controls[prevIndex - 1];
+                    ItemView priorView = (ItemView)this.Controls[nextIndex - 1];
                     priorView.Code = "Prior";
                     priorView.Description = this.TranslateServie.GetTranslation("Prior");
                     priorView.ItemHasDataBackColor = this.PriorPageBackColor;
@@ -760,7 +760,7 @@ namespace Solvelio.Windows.Controls.ItemView
                     priorView.Enabled = true;
                 }
 
-                ItemView nextView = (ItemView)this.Controls[prevIndex];
+                ItemView nextView = (ItemView)this.Controls[nextIndex];
                 nextView.Code = "Next";
                 nextView.Description = this.TranslateServie.GetTranslation("Next");
                 nextView.ItemHasDataBackColor = this.NextPageBackColor;
@@ -774,7 +774,7 @@ namespace Solvelio.Windows.Controls.ItemView
             {
                 if (!string.IsNullOrEmpty(ParentItemCode))
                 {
-                    ItemView prevView = (ItemView)this.Controls[prevIndex];
+                    ItemView prevView = (ItemView)this.Controls[nextIndex];
                     prevView.Code = "PREV";
                     prevView.Description = this.TranslateServie.GetTranslation("PREV");
                     prevView.ItemHasDataBackColor = this.PriorLevelBackColor;
@@ -791,7 +791,7 @@ namespace Solvelio.Windows.Controls.ItemView
             ClearItemContent(this.SpaceAvailable);
             if (this.Isvirtual)
             {
-                for (int i = prevIndex + 1; i <= prevIndex + 3; i++)
+                for (int i = nextIndex + 1; i <= nextIndex + 3; i++)
                 {
                     ItemView itemView = (ItemView)this.Controls[i];
                     itemView.Code = "No" + i;
