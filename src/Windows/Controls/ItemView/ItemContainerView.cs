@@ -448,10 +448,10 @@ namespace Solvelio.Windows.Controls.ItemView
                 //首次加载页码时，自动点击第一个按钮，获取信息
                 if (oldPageIndex < 1 && this.Controls.Count > 0)
                 {
-                    item_Click(this.Controls[0] as ItemView, null);
+                    item_Click(this.Controls[0], null);
                     if (ItemClickEventHandler != null)
                     {
-                        ItemClickEventHandler(this.Controls[0] as ItemView, null);
+                        ItemClickEventHandler(this.Controls[0], null);
                     }
                 }
             }
@@ -530,9 +530,9 @@ namespace Solvelio.Windows.Controls.ItemView
             // In design mode, saving is blocked while any staging cell still holds a code.
             if (IsDesignMode == false)
                 return true;
-            foreach (Control item in designItems)
+            foreach (ItemView item in designItems)
             {
-                if (!(string.IsNullOrEmpty((item as ItemView).Code)))
+                if (!(string.IsNullOrEmpty(item.Code)))
                 {
                     this.MessageBoxService.Show(TranslateServie.GetTranslation("Temp button must be arranged"));
                     return false;
@@ -547,9 +547,8 @@ namespace Solvelio.Windows.Controls.ItemView
         public void ResetDesignItems(string typeID)
         {
 
-            foreach (Control item in designItems)
+            foreach (ItemView view in designItems)
             {
-                ItemView view = item as ItemView;
                 // If typeID is non-empty, only staging cells of that type are cleared. If it is
                 // null or empty, all staging cells are cleared.
                 if (!string.IsNullOrEmpty(typeID))//中转按钮不位于主菜单，按钮类型不一致不能中转
@@ -683,11 +682,6 @@ namespace Solvelio.Windows.Controls.ItemView
                 {
                     //有下一页
                     HasNextPage = true;
-                    //第一页
-                    if (isFirstPage)
-                    {
-                        isFirstPage = false;
-                    }
                     SpaceAvailable = RowCount * ColumnCount - 1;
                     if (this.Isvirtual)
                     {
